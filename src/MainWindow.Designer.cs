@@ -1,0 +1,539 @@
+#pragma warning disable 1591
+#pragma warning disable 168
+
+namespace OLMConverterWizard
+{
+    using System;
+    using System.Linq;
+    using System.Windows.Forms;
+
+    using Aspose.Email.Clients;
+    using Aspose.Email.Clients.Exchange;
+    using Aspose.Email.Clients.Exchange.WebService;
+
+    using Microsoft.Identity.Client;
+
+    public partial class MainWindow
+    {
+        private void ReconnectAndResolveFolder(int migrationType, string userEmail, ref ExchangeFolderInfo folderInfo, string sourcePath, string folderPath, string parentFolder, bool isMail, bool isContacts, bool isCalendar, bool isNotes, bool isTasks, bool isJournal, int itemType)
+        {
+            try
+            {
+                try
+                {
+                    Client.Dispose();
+                }
+                catch
+                {
+                }
+
+                string[] appScopes = new string[] { StringTable.Get(28408) };
+                var accounts = _msalApp.GetAccountsAsync().Result;
+                var result = _msalApp.AcquireTokenSilent(appScopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result;
+                var accessToken = result.AccessToken;
+                msalCreds = new OAuthNetworkCredential(accessToken);
+
+                if (msalCreds != null)
+                    Client = EWSClient.GetEWSClient(ewsUrl, msalCreds);
+                else
+                    Client = EWSClient.GetEWSClient(ewsUrl, emailIdtxt.Text, passwordtxt.Text);
+
+                Client.UseSlashAsFolderSeparator = true;
+
+                mailboxInfo1 = Client.GetMailboxInfo(emailIdtxt.Text);
+                if (migrateAllUsercheck.Checked && (migrationType == 11 || migrationType == 23))
+                {
+                    if (userEmail != StringTable.Get(4111))
+                    {
+                        try
+                        {
+                            try
+                            {
+                                Client.ImpersonateUser(ItemChoice.SmtpAddress, userEmail);
+                            }
+                            catch
+                            {
+                            }
+
+                            ExchangeMailboxInfo newInfo = Client.GetMailboxInfo(userEmail);
+                            mailboxInfo1 = newInfo;
+                        }
+                        catch
+                        {
+                        }
+                    }
+                }
+
+                try
+                {
+                    string folderName = string.Empty;
+
+                    int rootIndex = sourcePath.LastIndexOf(StringTable.Get(28503));
+                    if (rootIndex != -1)
+                    {
+                        folderName = sourcePath.Substring(rootIndex + 12);
+                    }
+                    else
+                    {
+                        folderName = folderPath;
+                    }
+
+                    if (migrateOneUsercheck.Checked && (migrationType == 11 || migrationType == 24))
+                    {
+                        int islastslash = parentFolder.IndexOf(StringTable.Get(28526), 0);
+                        if (islastslash != -1)
+                        {
+                            parentFolder = parentFolder.Substring(0, islastslash - 1);
+                        }
+
+                        string deletedItems = StringTable.Get(23144);
+                        string inbox = StringTable.Get(18178);
+                        string outbox = StringTable.Get(23171);
+                        string drafts = StringTable.Get(23184);
+                        string sentItems = StringTable.Get(23197);
+                        string calendar = StringTable.Get(23235);
+                        string contacts = StringTable.Get(23218);
+
+                        if (removefo.Checked)
+                        {
+                            LocalizeDefaultFolderNames(ref deletedItems, ref inbox, ref outbox, ref drafts, ref sentItems, ref calendar, ref contacts);
+                        }
+
+                        try
+                        {
+                            string afterroot = string.Empty;
+                            if (removefo.Checked)
+                            {
+                                afterroot = removeFoldersafter701(ref parentFolder);
+                            }
+                            string orgOrg2 = parentFolder;
+                            if (afterroot.Length > 0)
+                                parentFolder = afterroot;
+
+                            if (orgOrg2.ToLower().EndsWith(StringTable.Get(23291)))
+                                folderInfo = Client.GetFolderInfo(mailboxInfo1.NotesUri);
+                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23263)))
+                                folderInfo = Client.GetFolderInfo(mailboxInfo1.TasksUri);
+                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(18178)))
+                                folderInfo = Client.GetFolderInfo(mailboxInfo1.InboxUri);
+                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23144)))
+                                folderInfo = Client.GetFolderInfo(mailboxInfo1.DeletedItemsUri);
+                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23184)))
+                                folderInfo = Client.GetFolderInfo(mailboxInfo1.DraftsUri);
+                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23197)) || orgOrg2.ToLower().EndsWith(StringTable.Get(23302)))
+                                folderInfo = Client.GetFolderInfo(mailboxInfo1.SentItemsUri);
+                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23171)))
+                                folderInfo = Client.GetFolderInfo(mailboxInfo1.OutboxUri);
+                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(28581)))
+                                folderInfo = Client.GetFolderInfo(mailboxInfo1.JournalUri);
+                            else if (folderPath.ToLower().EndsWith(StringTable.Get(23235)) || folderPath.ToLower().EndsWith(StringTable.Get(28596)))
+                                folderInfo = Client.GetFolderInfo(mailboxInfo1.CalendarUri);
+                            else if (folderPath.ToLower().EndsWith(StringTable.Get(23218)) || folderPath.ToLower().EndsWith(StringTable.Get(28615)) || itemType == 6)
+                                folderInfo = Client.GetFolderInfo(mailboxInfo1.ContactsUri);
+                            else if (folderName.IndexOf(StringTable.Get(28640), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                folderName = folderName.Replace(StringTable.Get(28653), "");
+                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo1.NotesUri, questionMarkIndex, out folderInfo);
+                                if (folderInfo == null)
+                                    folderInfo = Client.CreateFolder(mailboxInfo1.NotesUri, questionMarkIndex);
+                            }
+                            else if (folderName.IndexOf(StringTable.Get(28666), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                folderName = folderName.Replace(StringTable.Get(28679), "");
+                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo1.TasksUri, questionMarkIndex, out folderInfo);
+                                if (folderInfo == null)
+                                    folderInfo = Client.CreateFolder(mailboxInfo1.TasksUri, questionMarkIndex);
+                            }
+                            else if (folderName.IndexOf(StringTable.Get(28692), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(inbox + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                if (folderName.IndexOf(inbox + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
+                                {
+                                    int index = folderName.IndexOf(inbox + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase);
+                                    folderName = folderName.Remove(index, inbox.Length + 1);
+                                }
+
+                                int index1 = folderName.IndexOf(StringTable.Get(28705), StringComparison.OrdinalIgnoreCase);
+
+                                if (index1 != -1)
+                                {
+                                    folderName = folderName.Remove(index1, 6);
+                                }
+
+                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo1.InboxUri, questionMarkIndex, out folderInfo);
+                                if (folderInfo == null)
+                                    folderInfo = Client.CreateFolder(mailboxInfo1.InboxUri, questionMarkIndex);
+                            }
+                            else if (folderName.IndexOf(StringTable.Get(28718), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(deletedItems + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                if (folderName.IndexOf(deletedItems + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
+                                {
+                                    int index = folderName.IndexOf(deletedItems + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase);
+                                    folderName = folderName.Remove(index, deletedItems.Length + 1);
+                                }
+
+                                int index1 = folderName.IndexOf(StringTable.Get(28747), StringComparison.OrdinalIgnoreCase);
+                                if (index1 != -1)
+                                {
+                                    folderName = folderName.Remove(index1, 14);
+                                }
+                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo1.DeletedItemsUri, questionMarkIndex, out folderInfo);
+                                if (folderInfo == null)
+                                    folderInfo = Client.CreateFolder(mailboxInfo1.DeletedItemsUri, questionMarkIndex);
+
+                            }
+                            else if (folderName.IndexOf(StringTable.Get(28776), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(drafts + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                if (folderName.IndexOf(drafts + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
+                                {
+                                    int index = folderName.IndexOf(drafts + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase);
+                                    folderName = folderName.Remove(index, drafts.Length + 1);
+                                }
+
+                                int index1 = folderName.IndexOf(StringTable.Get(28791), StringComparison.OrdinalIgnoreCase);
+
+                                if (index1 != -1)
+                                {
+                                    folderName = folderName.Remove(index1, 7);
+                                }
+
+                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo1.DraftsUri, questionMarkIndex, out folderInfo);
+                                if (folderInfo == null)
+                                    folderInfo = Client.CreateFolder(mailboxInfo1.DraftsUri, questionMarkIndex);
+
+                            }
+                            else if (folderName.IndexOf(StringTable.Get(28806), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(StringTable.Get(28829), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(sentItems + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+
+                                int index6 = folderName.IndexOf(sentItems + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase);
+
+                                if (index6 != -1)
+                                    folderName = folderName.Remove(index6, sentItems.Length + 1);
+                                int index = folderName.IndexOf(StringTable.Get(28840), StringComparison.OrdinalIgnoreCase);
+                                if (index != -1)
+                                {
+                                    folderName = folderName.Remove(index, 11);
+                                }
+
+                                int index7 = folderName.IndexOf(StringTable.Get(28863), StringComparison.OrdinalIgnoreCase);
+                                if (index7 != -1)
+                                {
+                                    folderName = folderName.Remove(index7, 5);
+                                }
+
+                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo1.SentItemsUri, questionMarkIndex, out folderInfo);
+                                if (folderInfo == null)
+                                    folderInfo = Client.CreateFolder(mailboxInfo1.SentItemsUri, questionMarkIndex);
+                            }
+                            else if (folderName.IndexOf(StringTable.Get(28874), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                folderName = folderName.Replace(StringTable.Get(28889), "");
+                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo1.OutboxUri, questionMarkIndex, out folderInfo);
+                                if (folderInfo == null)
+                                {
+                                    folderInfo = Client.CreateFolder(mailboxInfo1.OutboxUri, questionMarkIndex);
+                                }
+                            }
+                            else if (folderName.IndexOf(StringTable.Get(28904), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                folderName = folderName.Replace(StringTable.Get(28921), "");
+                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo1.JournalUri, questionMarkIndex, out folderInfo);
+                                if (folderInfo == null)
+                                    folderInfo = Client.CreateFolder(mailboxInfo1.JournalUri, questionMarkIndex);
+                            }
+                            else if (folderName.IndexOf(StringTable.Get(28938), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(calendar + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+
+                                int index3 = folderName.IndexOf(calendar + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase);
+                                if (index3 != -1)
+                                {
+                                    folderName = folderName.Remove(index3, calendar.Length + 1);
+                                }
+
+                                int index4 = folderName.IndexOf(StringTable.Get(28938), StringComparison.OrdinalIgnoreCase);
+
+                                if (index4 != -1)
+                                {
+                                    folderName = folderName.Remove(index4, 9);
+                                }
+
+                                folderName = folderName.Replace(StringTable.Get(28957), "");
+                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo1.CalendarUri, questionMarkIndex, out folderInfo);
+                                if (folderInfo == null)
+                                {
+                                    Client.UseSlashAsFolderSeparator = false;
+
+                                    folderInfo = Client.CreateFolder(mailboxInfo1.CalendarUri, questionMarkIndex, ExchangeFolderType.Appointment);
+                                    Client.UseSlashAsFolderSeparator = true;
+                                }
+
+                            }
+                            else if (folderName.IndexOf(StringTable.Get(28976), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(contacts + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
+                            {
+                                int index4 = folderName.IndexOf(contacts + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase);
+                                if (index4 != -1)
+                                {
+                                    folderName = folderName.Remove(index4, contacts.Length + 1);
+                                }
+
+                                int index = folderName.IndexOf(StringTable.Get(28976), StringComparison.OrdinalIgnoreCase);
+                                if (index != -1)
+                                {
+                                    folderName = folderName.Remove(index, 9);
+                                }
+
+                                folderName = folderName.Replace(StringTable.Get(28995), "");
+                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo1.ContactsUri, questionMarkIndex, out folderInfo);
+                                if (folderInfo == null)
+                                {
+                                    Client.UseSlashAsFolderSeparator = false;
+
+                                    folderInfo = Client.CreateFolder(mailboxInfo1.ContactsUri, questionMarkIndex, ExchangeFolderType.Contact);
+                                    Client.UseSlashAsFolderSeparator = true;
+                                }
+                            }
+                            else
+                            {
+
+                                if (isContacts)
+                                {
+                                    try
+                                    {
+                                        var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                        var res = Client.FolderExists(mailboxInfo1.RootUri, questionMarkIndex, out folderInfo);
+                                        if (folderInfo == null)
+                                        {
+                                            Client.UseSlashAsFolderSeparator = false;
+
+                                            folderInfo = Client.CreateFolder(mailboxInfo1.RootUri, questionMarkIndex, ExchangeFolderType.Contact);
+                                            Client.UseSlashAsFolderSeparator = true;
+                                        }
+                                    }
+                                    catch
+                                    {
+
+                                    }
+
+                                }
+                                else if (isCalendar)
+                                {
+                                    try
+                                    {
+                                        var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                        var res = Client.FolderExists(mailboxInfo1.RootUri, questionMarkIndex, out folderInfo);
+                                        if (folderInfo == null)
+                                        {
+                                            Client.UseSlashAsFolderSeparator = false;
+
+                                            folderInfo = Client.CreateFolder(mailboxInfo1.RootUri, questionMarkIndex, ExchangeFolderType.Appointment);
+                                            Client.UseSlashAsFolderSeparator = true;
+                                        }
+                                    }
+                                    catch
+                                    {
+
+                                    }
+
+                                }
+                                else if (isNotes)
+                                {
+                                    try
+                                    {
+                                        var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                        var res = Client.FolderExists(mailboxInfo1.RootUri, questionMarkIndex, out folderInfo);
+                                        if (folderInfo == null)
+                                        {
+                                            Client.UseSlashAsFolderSeparator = false;
+
+                                            folderInfo = Client.CreateFolder(mailboxInfo1.RootUri, questionMarkIndex, ExchangeFolderType.Note);
+                                            Client.UseSlashAsFolderSeparator = true;
+                                        }
+                                    }
+                                    catch
+                                    {
+
+                                    }
+                                }
+                                else
+                                {
+                                    var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                    try
+                                    {
+                                        var res = Client.FolderExists(mailboxInfo1.RootUri, questionMarkIndex, out folderInfo);
+                                        if (folderInfo == null)
+                                            folderInfo = Client.CreateFolder(mailboxInfo1.RootUri, questionMarkIndex);
+                                    }
+                                    catch
+                                    {
+                                        var res = Client.FolderExists(mailboxInfo1.RootUri, parentFolder, out folderInfo);
+                                        if (folderInfo == null)
+                                            folderInfo = Client.CreateFolder(mailboxInfo1.RootUri, parentFolder);
+                                    }
+                                }
+                            }
+                        }
+                        catch
+                        {
+                        }
+
+                    }
+                    else
+                    {
+                        if (removefo.Checked)
+                        {
+                            int slash = 0;
+                            int sub = 0;
+                            string newfolder = string.Empty;
+
+                            do
+                            {
+                                slash = folderPath.IndexOf('\\');
+                                if (slash != -1)
+                                {
+                                    string segment = folderPath.Substring(0, slash);
+
+                                    if (segment.Length > 5)
+                                    {
+                                        var pathend = segment.Substring(segment.Length - 5, 5);
+                                        if (pathend == StringTable.Get(29014))
+                                            segment = segment.Replace(StringTable.Get(29014), "");
+                                    }
+
+                                    string afterroot = string.Empty;
+                                    if (removefo.Checked)
+                                    {
+                                        afterroot = removeFoldersafter701(ref segment);
+                                    }
+
+                                    if (afterroot.Length > 0)
+                                        segment = afterroot;
+
+                                    if (sub == 0 && migrateOneUsercheck.Checked)
+                                    {
+                                        segment = string.Empty;
+
+                                    }
+
+                                    if (newfolder.Length == 0)
+                                    {
+                                        newfolder += segment;
+                                    }
+
+                                    else
+                                        newfolder += '\\' + segment;
+
+                                    folderPath = folderPath.Remove(0, slash + 1);
+                                    sub++;
+                                }
+                                else
+                                {
+                                    string afterroot2 = string.Empty;
+                                    if (removefo.Checked)
+                                    {
+                                        afterroot2 = removeFoldersafter701(ref folderPath);
+                                    }
+                                    if (afterroot2.Length > 0)
+                                        folderPath = afterroot2;
+
+                                    if (newfolder.Length == 0)
+                                    {
+                                        newfolder += folderPath;
+                                    }
+                                    else
+                                        newfolder += '\\' + folderPath;
+                                }
+                            }
+                            while (slash != -1);
+
+                            folderName = newfolder;
+                        }
+
+                        if (folderPath.ToLower().EndsWith(StringTable.Get(23218)) || folderPath.ToLower().EndsWith(StringTable.Get(28615)) || itemType == 6 || isContacts)
+                        {
+                            try
+                            {
+                                string questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                string targetPath = rootFolderName + StringTable.Get(16631) + questionMarkIndex;
+
+                                var res = Client.FolderExists(mailboxInfo1.ContactsUri, targetPath, out folderInfo);
+                                if (folderInfo == null)
+                                {
+                                    Client.UseSlashAsFolderSeparator = false;
+
+                                    folderInfo = Client.CreateFolder(mailboxInfo1.ContactsUri, targetPath, ExchangeFolderType.Contact);
+                                    Client.UseSlashAsFolderSeparator = true;
+                                }
+                            }
+                            catch
+                            {
+                            }
+                        }
+                        else if (folderPath.ToLower().EndsWith(StringTable.Get(23235)) || folderPath.ToLower().EndsWith(StringTable.Get(28596)) || isCalendar)
+                        {
+                            try
+                            {
+                                string questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                string targetPath = rootFolderName + StringTable.Get(16631) + questionMarkIndex;
+                                var res = Client.FolderExists(mailboxInfo1.CalendarUri, targetPath, out folderInfo);
+                                if (folderInfo == null)
+                                {
+                                    Client.UseSlashAsFolderSeparator = false;
+                                    folderInfo = Client.CreateFolder(mailboxInfo1.CalendarUri, targetPath, ExchangeFolderType.Appointment);
+                                    Client.UseSlashAsFolderSeparator = true;
+                                }
+                            }
+                            catch
+                            {
+                            }
+                        }
+                        else if (folderPath.ToLower().EndsWith(StringTable.Get(23291)) || isNotes)
+                        {
+                            try
+                            {
+                                string questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                string targetPath = rootFolderName + StringTable.Get(16631) + questionMarkIndex;
+                                var res = Client.FolderExists(mailboxInfo1.NotesUri, targetPath, out folderInfo);
+                                if (folderInfo == null)
+                                {
+                                    Client.UseSlashAsFolderSeparator = false;
+                                    folderInfo = Client.CreateFolder(mailboxInfo1.NotesUri, targetPath, ExchangeFolderType.Note);
+                                    Client.UseSlashAsFolderSeparator = true;
+                                }
+                            }
+                            catch
+                            {
+                            }
+                        }
+                        else
+                        {
+                            string questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                            string targetPath = rootFolderName + StringTable.Get(16631) + questionMarkIndex;
+                            var res = Client.FolderExists(mailboxInfo1.RootUri, targetPath, out folderInfo);
+                            if (folderInfo == null)
+                            {
+                                folderInfo = Client.CreateFolder(mailboxInfo1.RootUri, targetPath);
+                            }
+                        }
+                    }
+                }
+                catch
+                {
+
+                }
+            }
+            catch
+            {
+            }
+        }
+
+    }
+}
