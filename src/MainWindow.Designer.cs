@@ -15,6 +15,118 @@ namespace OLMConverterWizard
 
     public partial class MainWindow
     {
+        private void InitializeComponent()
+        {
+            this.emailIdlbl = new System.Windows.Forms.Label();
+            this.emailIdtxt = new System.Windows.Forms.TextBox();
+            this.passwordlbl = new System.Windows.Forms.Label();
+            this.passwordtxt = new System.Windows.Forms.TextBox();
+            this.archivelbl = new System.Windows.Forms.Label();
+            this.archivetxt = new System.Windows.Forms.TextBox();
+            this.migrateOneUsercheck = new System.Windows.Forms.RadioButton();
+            this.migrateAllUsercheck = new System.Windows.Forms.RadioButton();
+            this.removefo = new System.Windows.Forms.CheckBox();
+            this.migratebtn = new System.Windows.Forms.Button();
+            this.resultlist = new System.Windows.Forms.ListBox();
+            this.SuspendLayout();
+            //
+            // emailIdlbl
+            //
+            this.emailIdlbl.Location = new System.Drawing.Point(12, 15);
+            this.emailIdlbl.Size = new System.Drawing.Size(90, 20);
+            this.emailIdlbl.Text = "E-mail";
+            //
+            // emailIdtxt
+            //
+            this.emailIdtxt.Location = new System.Drawing.Point(108, 12);
+            this.emailIdtxt.Size = new System.Drawing.Size(300, 20);
+            //
+            // passwordlbl
+            //
+            this.passwordlbl.Location = new System.Drawing.Point(12, 41);
+            this.passwordlbl.Size = new System.Drawing.Size(90, 20);
+            this.passwordlbl.Text = "Password";
+            //
+            // passwordtxt
+            //
+            this.passwordtxt.Location = new System.Drawing.Point(108, 38);
+            this.passwordtxt.Size = new System.Drawing.Size(300, 20);
+            this.passwordtxt.UseSystemPasswordChar = true;
+            //
+            // archivelbl
+            //
+            this.archivelbl.Location = new System.Drawing.Point(12, 67);
+            this.archivelbl.Size = new System.Drawing.Size(90, 20);
+            this.archivelbl.Text = "Archive";
+            //
+            // archivetxt
+            //
+            this.archivetxt.Location = new System.Drawing.Point(108, 64);
+            this.archivetxt.Size = new System.Drawing.Size(300, 20);
+            //
+            // migrateOneUsercheck
+            //
+            this.migrateOneUsercheck.Checked = true;
+            this.migrateOneUsercheck.Location = new System.Drawing.Point(108, 90);
+            this.migrateOneUsercheck.Size = new System.Drawing.Size(100, 20);
+            this.migrateOneUsercheck.Text = "One user";
+            //
+            // migrateAllUsercheck
+            //
+            this.migrateAllUsercheck.Location = new System.Drawing.Point(214, 90);
+            this.migrateAllUsercheck.Size = new System.Drawing.Size(100, 20);
+            this.migrateAllUsercheck.Text = "All users";
+            //
+            // removefo
+            //
+            this.removefo.Location = new System.Drawing.Point(108, 116);
+            this.removefo.Size = new System.Drawing.Size(300, 20);
+            this.removefo.Text = "Rewrite folder codes";
+            //
+            // migratebtn
+            //
+            this.migratebtn.Location = new System.Drawing.Point(333, 142);
+            this.migratebtn.Size = new System.Drawing.Size(75, 23);
+            this.migratebtn.Text = "Migrate";
+            this.migratebtn.Click += new System.EventHandler(this.migratebtn_Click);
+            //
+            // resultlist
+            //
+            this.resultlist.HorizontalScrollbar = true;
+            this.resultlist.Location = new System.Drawing.Point(12, 171);
+            this.resultlist.Size = new System.Drawing.Size(396, 160);
+            //
+            // MainWindow
+            //
+            this.ClientSize = new System.Drawing.Size(420, 343);
+            this.Controls.Add(this.emailIdlbl);
+            this.Controls.Add(this.emailIdtxt);
+            this.Controls.Add(this.passwordlbl);
+            this.Controls.Add(this.passwordtxt);
+            this.Controls.Add(this.archivelbl);
+            this.Controls.Add(this.archivetxt);
+            this.Controls.Add(this.migrateOneUsercheck);
+            this.Controls.Add(this.migrateAllUsercheck);
+            this.Controls.Add(this.removefo);
+            this.Controls.Add(this.migratebtn);
+            this.Controls.Add(this.resultlist);
+            this.Text = "OLMConverterWizard";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private System.Windows.Forms.Label emailIdlbl;
+        internal System.Windows.Forms.TextBox emailIdtxt;
+        private System.Windows.Forms.Label passwordlbl;
+        internal System.Windows.Forms.TextBox passwordtxt;
+        private System.Windows.Forms.Label archivelbl;
+        internal System.Windows.Forms.TextBox archivetxt;
+        internal System.Windows.Forms.RadioButton migrateOneUsercheck;
+        internal System.Windows.Forms.RadioButton migrateAllUsercheck;
+        internal System.Windows.Forms.CheckBox removefo;
+        internal System.Windows.Forms.Button migratebtn;
+        internal System.Windows.Forms.ListBox resultlist;
+
         private void ReconnectAndResolveFolder(int migrationType, string userEmail, ref ExchangeFolderInfo folderInfo, string sourcePath, string folderPath, string parentFolder, bool isMail, bool isContacts, bool isCalendar, bool isNotes, bool isTasks, bool isJournal, int itemType)
         {
             try

@@ -1,9 +1,16 @@
 using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using Aspose.Email.Outlook;
-using Aspose.Email.Mapi;
+
+using Aspose.Email.Clients;
+using Aspose.Email.Clients.Exchange;
+using Aspose.Email.Clients.Exchange.WebService;
+
+using Microsoft.Identity.Client;
 
 
 using ICSharpCode.SharpZipLib.Zip;
@@ -15,6 +22,87 @@ namespace OLMConverterWizard
 {
     public partial class MainWindow : Form
     {
+        private IEWSClient Client;
+        private IPublicClientApplication _msalApp;
+        private OAuthNetworkCredential msalCreds;
+        private string ewsUrl;
+        private ExchangeMailboxInfo mailboxInfo1;
+        private string rootFolderName;
+
+        public MainWindow()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Signs the administrator in, then finds or creates in Exchange the target folder of each
+        /// source folder in the archive and lists it. The archive's entries are named
+        /// account/folder/.../item, the account being the e-mail address whose folders they are.
+        /// </summary>
+        private void migratebtn_Click(object sender, EventArgs e)
+        {
+            resultlist.Items.Clear();
+            try
+            {
+                _msalApp = PublicClientApplicationBuilder.Create(ConfigurationManager.AppSettings["ClientId"])
+                    .WithAuthority(ConfigurationManager.AppSettings["Authority"], false)
+                    .WithInstanceDiscovery(false)
+                    .Build();
+                _msalApp.AcquireTokenByUsernamePassword(new string[] { StringTable.Get(28408) }, emailIdtxt.Text, passwordtxt.Text).ExecuteAsync().Wait();
+            }
+            catch (Exception ex)
+            {
+                resultlist.Items.Add("Sign-in failed: " + ex.GetBaseException().Message);
+                return;
+            }
+
+            ewsUrl = ConfigurationManager.AppSettings["EwsUrl"];
+            rootFolderName = Path.GetFileNameWithoutExtension(archivetxt.Text);
+            using (ZipFile archive = new ZipFile(archivetxt.Text))
+            {
+                List<string> folders = new List<string>();
+                foreach (ZipEntry entry in archive)
+                {
+                    string folder = entry.Name.Substring(0, Math.Max(entry.Name.LastIndexOf('/'), 0));
+                    if (folder.IndexOf('/') == -1 || folders.Contains(folder))
+                        continue;
+                    folders.Add(folder);
+
+                    string account = folder.Substring(0, folder.IndexOf('/'));
+                    string folderPath = folder.Substring(account.Length + 1).Replace('/', '\\');
+                    string userEmail = migrateAllUsercheck.Checked ? account : emailIdtxt.Text;
+                    ExchangeFolderInfo folderInfo = null;
+                    ReconnectAndResolveFolder(11, userEmail, ref folderInfo, archivetxt.Text + '\\' + folder.Replace('/', '\\'), folderPath, folderPath, true, false, false, false, false, false, 0);
+                    resultlist.Items.Add(folder + " -> " + (folderInfo != null ? folderInfo.DisplayName + " (" + folderInfo.Uri + ")" : "no target folder"));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Sets each default folder name to the display name that the connected mailbox gives its own
+        /// well-known folder of that kind.
+        /// </summary>
+        private void LocalizeDefaultFolderNames(ref string deletedItems, ref string inbox, ref string outbox, ref string drafts, ref string sentItems, ref string calendar, ref string contacts)
+        {
+            deletedItems = Client.GetFolderInfo(mailboxInfo1.DeletedItemsUri).DisplayName;
+            inbox = Client.GetFolderInfo(mailboxInfo1.InboxUri).DisplayName;
+            outbox = Client.GetFolderInfo(mailboxInfo1.OutboxUri).DisplayName;
+            drafts = Client.GetFolderInfo(mailboxInfo1.DraftsUri).DisplayName;
+            sentItems = Client.GetFolderInfo(mailboxInfo1.SentItemsUri).DisplayName;
+            calendar = Client.GetFolderInfo(mailboxInfo1.CalendarUri).DisplayName;
+            contacts = Client.GetFolderInfo(mailboxInfo1.ContactsUri).DisplayName;
+        }
+
+        /// <summary>
+        /// Rewrites the identifier codes in the folder path in place. Returns the rewritten path when
+        /// that changed it, else an empty string.
+        /// </summary>
+        internal string removeFoldersafter701(ref string folder)
+        {
+            string original = folder;
+            Delete_GroupFilesWindows(ref folder);
+            return folder != original ? folder : string.Empty;
+        }
 
         /// <summary>
         /// Rewrites the path in place: each identifier code it finds is either removed or replaced
@@ -155,10 +243,8 @@ namespace OLMConverterWizard
                 }
                 else
                 {
-                    // The condition uses "> 0", so an occurrence at index 0 does not count. A path
-                    // that starts with "1DC26A87" and has no later occurrence skips this whole
-                    // block. This check is also case-sensitive.
-                    if (ath_.IndexOf("1DC26A87", 0) > 0)
+                    // This check is case-sensitive.
+                    if (ath_.IndexOf("1DC26A87", 0) >= 0)
                     {
 
                         // In this branch the codes are eight-character prefixes, not full codes.
