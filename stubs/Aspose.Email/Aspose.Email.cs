@@ -174,13 +174,24 @@ namespace Aspose.Email.Clients.Exchange.WebService
                 server = null;
             }
 
-            /// <summary>The mailbox of the signed-in user, or of the user that this client impersonates.</summary>
+            /// <summary>
+            /// The mailbox of the signed-in user, or of the user that this client impersonates, who must be
+            /// in the signed-in user's own organization (e-mail domain).
+            /// </summary>
             public ExchangeMailboxInfo GetMailboxInfo(string mailboxAddress)
             {
+                if (string.Equals(mailboxAddress, impersonatedUser, StringComparison.OrdinalIgnoreCase) &&
+                    !string.Equals(Domain(impersonatedUser), Domain(user), StringComparison.OrdinalIgnoreCase))
+                    throw new UnauthorizedAccessException("The account does not have permission to impersonate the requested user.");
                 if (!string.Equals(mailboxAddress, user, StringComparison.OrdinalIgnoreCase) &&
                     !string.Equals(mailboxAddress, impersonatedUser, StringComparison.OrdinalIgnoreCase))
                     throw new UnauthorizedAccessException("No access to the mailbox " + mailboxAddress + ".");
                 return server.Mailbox(mailboxAddress);
+            }
+
+            private static string Domain(string address)
+            {
+                return address.Substring(address.IndexOf('@') + 1);
             }
 
             public void ImpersonateUser(ItemChoice itemChoice, string value)
@@ -210,7 +221,8 @@ namespace Aspose.Email.Clients.Exchange.WebService
             }
 
             // Follows the folder path down from the parent, a segment a step where '/' separates them.
-            // To create, it makes each missing segment and refuses a last one that is already there.
+            // To create, it makes each missing segment, refusing one without a name, and refuses a last one
+            // that is already there.
             private ExchangeFolderInfo Walk(string parentFolderUri, string folderName, bool create)
             {
                 ExchangeFolderInfo folder = server.Folders[parentFolderUri];
@@ -220,6 +232,8 @@ namespace Aspose.Email.Clients.Exchange.WebService
                     ExchangeFolderInfo child = folder.Children.Find(c => string.Equals(c.DisplayName, names[i], StringComparison.OrdinalIgnoreCase));
                     if (child == null && !create)
                         return null;
+                    if (child == null && names[i].Length == 0)
+                        throw new ArgumentException("The folder name is invalid.");
                     if (child != null && create && i == names.Length - 1)
                         throw new InvalidOperationException("The folder " + folderName + " already exists.");
                     folder = child ?? server.AddFolder(folder, names[i]);
