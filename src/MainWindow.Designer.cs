@@ -172,6 +172,7 @@ namespace OLMConverterWizard
                         }
                         catch
                         {
+                            throw;
                         }
                     }
                 }
@@ -432,7 +433,7 @@ namespace OLMConverterWizard
                                     }
                                     catch
                                     {
-
+                                        throw;
                                     }
 
                                 }
@@ -452,7 +453,7 @@ namespace OLMConverterWizard
                                     }
                                     catch
                                     {
-
+                                        throw;
                                     }
 
                                 }
@@ -472,7 +473,7 @@ namespace OLMConverterWizard
                                     }
                                     catch
                                     {
-
+                                        throw;
                                     }
                                 }
                                 else
@@ -495,6 +496,7 @@ namespace OLMConverterWizard
                         }
                         catch
                         {
+                            throw;
                         }
 
                     }
@@ -587,6 +589,7 @@ namespace OLMConverterWizard
                             }
                             catch
                             {
+                                throw;
                             }
                         }
                         else if (folderPath.ToLower().EndsWith(StringTable.Get(23235)) || folderPath.ToLower().EndsWith(StringTable.Get(28596)) || isCalendar)
@@ -605,6 +608,7 @@ namespace OLMConverterWizard
                             }
                             catch
                             {
+                                throw;
                             }
                         }
                         else if (folderPath.ToLower().EndsWith(StringTable.Get(23291)) || isNotes)
@@ -623,6 +627,7 @@ namespace OLMConverterWizard
                             }
                             catch
                             {
+                                throw;
                             }
                         }
                         else
@@ -639,11 +644,12 @@ namespace OLMConverterWizard
                 }
                 catch
                 {
-
+                    throw;
                 }
             }
             catch
             {
+                throw;
             }
         }
 

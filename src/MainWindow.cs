@@ -36,7 +36,7 @@ namespace OLMConverterWizard
 
         /// <summary>
         /// Signs the administrator in, then finds or creates in Exchange the target folder of each
-        /// source folder in the archive and lists it. The archive's entries are named
+        /// source folder in the archive and lists it, or why that failed. The archive's entries are named
         /// account/folder/.../item, the account being the e-mail address whose folders they are.
         /// </summary>
         private void migratebtn_Click(object sender, EventArgs e)
@@ -72,8 +72,15 @@ namespace OLMConverterWizard
                     string folderPath = folder.Substring(account.Length + 1).Replace('/', '\\');
                     string userEmail = migrateAllUsercheck.Checked ? account : emailIdtxt.Text;
                     ExchangeFolderInfo folderInfo = null;
-                    ReconnectAndResolveFolder(11, userEmail, ref folderInfo, archivetxt.Text + '\\' + folder.Replace('/', '\\'), folderPath, folderPath, true, false, false, false, false, false, 0);
-                    resultlist.Items.Add(folder + " -> " + (folderInfo != null ? folderInfo.DisplayName + " (" + folderInfo.Uri + ")" : "no target folder"));
+                    try
+                    {
+                        ReconnectAndResolveFolder(11, userEmail, ref folderInfo, archivetxt.Text + '\\' + folder.Replace('/', '\\'), folderPath, folderPath, true, false, false, false, false, false, 0);
+                        resultlist.Items.Add(folder + " -> " + (folderInfo != null ? folderInfo.DisplayName + " (" + folderInfo.Uri + ")" : "no target folder"));
+                    }
+                    catch (Exception ex)
+                    {
+                        resultlist.Items.Add(folder + " -> failed: " + ex.GetBaseException().Message);
+                    }
                 }
             }
         }

@@ -6,6 +6,7 @@ using System.Reflection;
 using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Exchange.WebService;
 using ICSharpCode.SharpZipLib.Zip;
+using Microsoft.Identity.Client;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -45,6 +46,11 @@ namespace OLMConverterWizard.Tests
             return window;
         }
 
+        private static void ResolveFolder(MainWindow window, object[] args)
+        {
+            typeof(MainWindow).GetMethod("ReconnectAndResolveFolder", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, args);
+        }
+
         private static T ReadMailbox<T>(string address, Func<IEWSClient, ExchangeMailboxInfo, T> read)
         {
             using (IEWSClient client = EWSClient.GetEWSClient(ConfigurationManager.AppSettings["EwsUrl"], address, "password"))
@@ -82,16 +88,16 @@ namespace OLMConverterWizard.Tests
         [Fact]
         public void AllUsersPutsEachAccountsFoldersInItsOwnMailbox()
         {
-            string admin = NewAddress(), bob = NewAddress();
-            string archive = MakeArchive(bob + "/Projects/1DC26A87-Inbox/1.eml");
+            string admin = NewAddress(), bob = NewAddress(), carol = NewAddress().Replace("contoso", "fabrikam");
+            string archive = MakeArchive(bob + "/Projects/1DC26A87-Inbox/1.eml", carol + "/Projects/1.eml");
 
-            using (Migrate(admin, "secret", archive, true))
-            {
-            }
+            using (MainWindow window = Migrate(admin, "secret", archive, true))
+                Assert.StartsWith(carol + "/Projects -> failed: ", window.resultlist.Items[1].ToString());
 
             string target = Path.GetFileNameWithoutExtension(archive) + StringTable.Get(16631) + @"Projects\IPM_-Inbox";
             Assert.NotNull(FindFolder(bob, target));
             Assert.Null(FindFolder(admin, target));
+            Assert.Null(FindFolder(admin, Path.GetFileNameWithoutExtension(archive) + StringTable.Get(16631) + "Projects"));
         }
 
         [Fact]
@@ -113,10 +119,30 @@ namespace OLMConverterWizard.Tests
             using (MainWindow window = Migrate(alice, "secret", archive, false))
             {
                 object[] args = { 11, alice, null, archive + @"\" + alice + @"\Friends", "Friends", "Friends", false, true, false, false, false, false, 6 };
-                typeof(MainWindow).GetMethod("ReconnectAndResolveFolder", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, args);
+                ResolveFolder(window, args);
 
                 Assert.Equal(ReadMailbox(alice, (client, mailbox) => mailbox.ContactsUri), ((ExchangeFolderInfo)args[2]).Uri);
                 Assert.Null(FindFolder(alice, "Friends"));
+            }
+        }
+
+        [Fact]
+        public void FailuresInResolvingAFolderReachTheCaller()
+        {
+            string alice = NewAddress();
+            string archive = MakeArchive(alice + "/Projects/1.eml");
+
+            using (MainWindow window = Migrate(alice, "secret", archive, false))
+            {
+                object[] args = { 11, alice, null, archive + @"\" + alice, "", "", true, false, false, false, false, false, 0 };
+                Exception error = Assert.Throws<TargetInvocationException>(() => ResolveFolder(window, args));
+                Assert.Equal("The folder name is invalid.", error.InnerException.Message);
+
+                IPublicClientApplication app = (IPublicClientApplication)typeof(MainWindow).GetField("_msalApp", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                app.RemoveAsync(app.GetAccountsAsync().Result.Single()).Wait();
+                args = new object[] { 11, alice, null, archive + @"\" + alice + @"\Clients", "Clients", "Clients", true, false, false, false, false, false, 0 };
+                error = Assert.Throws<TargetInvocationException>(() => ResolveFolder(window, args));
+                Assert.IsType<MsalUiRequiredException>(error.InnerException.GetBaseException());
             }
         }
     }
