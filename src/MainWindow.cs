@@ -58,7 +58,17 @@ namespace OLMConverterWizard
 
             ewsUrl = ConfigurationManager.AppSettings["EwsUrl"];
             rootFolderName = Path.GetFileNameWithoutExtension(archivetxt.Text);
-            using (ZipFile archive = new ZipFile(archivetxt.Text))
+            ZipFile archive;
+            try
+            {
+                archive = new ZipFile(archivetxt.Text);
+            }
+            catch (Exception ex)
+            {
+                resultlist.Items.Add("Archive could not be opened: " + ex.Message);
+                return;
+            }
+            using (archive)
             {
                 List<string> folders = new List<string>();
                 foreach (ZipEntry entry in archive)

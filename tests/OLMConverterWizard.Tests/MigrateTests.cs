@@ -111,6 +111,13 @@ namespace OLMConverterWizard.Tests
         }
 
         [Fact]
+        public void ArchiveThatIsNotThereIsReported()
+        {
+            using (MainWindow window = Migrate(NewAddress(), "secret", Path.Combine(Path.GetTempPath(), "missing.olm"), false))
+                Assert.StartsWith("Archive could not be opened", Assert.Single(window.resultlist.Items.Cast<string>()));
+        }
+
+        [Fact]
         public void ContactItemsResolveToTheMailboxContactsFolder()
         {
             string alice = NewAddress();
