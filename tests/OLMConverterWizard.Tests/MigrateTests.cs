@@ -94,10 +94,10 @@ namespace OLMConverterWizard.Tests
             using (MainWindow window = Migrate(admin, "secret", archive, true))
                 Assert.StartsWith(carol + "/Projects -> failed: ", window.resultlist.Items[1].ToString());
 
-            string target = Path.GetFileNameWithoutExtension(archive) + StringTable.Get(16631) + @"Projects\IPM_-Inbox";
-            Assert.NotNull(FindFolder(bob, target));
-            Assert.Null(FindFolder(admin, target));
-            Assert.Null(FindFolder(admin, Path.GetFileNameWithoutExtension(archive) + StringTable.Get(16631) + "Projects"));
+            string targetRoot = Path.GetFileNameWithoutExtension(archive) + StringTable.Get(16631);
+            Assert.NotNull(FindFolder(bob, targetRoot + @"Projects\IPM_-Inbox"));
+            Assert.Null(FindFolder(admin, targetRoot + @"Projects\IPM_-Inbox"));
+            Assert.Null(FindFolder(admin, targetRoot + "Projects"));
         }
 
         [Fact]
