@@ -152,7 +152,7 @@ namespace OLMConverterWizard
 
                 Client.UseSlashAsFolderSeparator = true;
 
-                mailboxInfo1 = Client.GetMailboxInfo(emailIdtxt.Text);
+                mailboxInfo = Client.GetMailboxInfo(emailIdtxt.Text);
                 if (migrateAllUsercheck.Checked && (migrationType == 11 || migrationType == 23))
                 {
                     if (userEmail != StringTable.Get(4111))
@@ -168,7 +168,7 @@ namespace OLMConverterWizard
                             }
 
                             ExchangeMailboxInfo newInfo = Client.GetMailboxInfo(userEmail);
-                            mailboxInfo1 = newInfo;
+                            mailboxInfo = newInfo;
                         }
                         catch
                         {
@@ -224,40 +224,40 @@ namespace OLMConverterWizard
                                 parentFolder = afterroot;
 
                             if (orgOrg2.ToLower().EndsWith(StringTable.Get(23291)))
-                                folderInfo = Client.GetFolderInfo(mailboxInfo1.NotesUri);
+                                folderInfo = Client.GetFolderInfo(mailboxInfo.NotesUri);
                             else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23263)))
-                                folderInfo = Client.GetFolderInfo(mailboxInfo1.TasksUri);
+                                folderInfo = Client.GetFolderInfo(mailboxInfo.TasksUri);
                             else if (orgOrg2.ToLower().EndsWith(StringTable.Get(18178)))
-                                folderInfo = Client.GetFolderInfo(mailboxInfo1.InboxUri);
+                                folderInfo = Client.GetFolderInfo(mailboxInfo.InboxUri);
                             else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23144)))
-                                folderInfo = Client.GetFolderInfo(mailboxInfo1.DeletedItemsUri);
+                                folderInfo = Client.GetFolderInfo(mailboxInfo.DeletedItemsUri);
                             else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23184)))
-                                folderInfo = Client.GetFolderInfo(mailboxInfo1.DraftsUri);
+                                folderInfo = Client.GetFolderInfo(mailboxInfo.DraftsUri);
                             else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23197)) || orgOrg2.ToLower().EndsWith(StringTable.Get(23302)))
-                                folderInfo = Client.GetFolderInfo(mailboxInfo1.SentItemsUri);
+                                folderInfo = Client.GetFolderInfo(mailboxInfo.SentItemsUri);
                             else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23171)))
-                                folderInfo = Client.GetFolderInfo(mailboxInfo1.OutboxUri);
+                                folderInfo = Client.GetFolderInfo(mailboxInfo.OutboxUri);
                             else if (orgOrg2.ToLower().EndsWith(StringTable.Get(28581)))
-                                folderInfo = Client.GetFolderInfo(mailboxInfo1.JournalUri);
+                                folderInfo = Client.GetFolderInfo(mailboxInfo.JournalUri);
                             else if (folderPath.ToLower().EndsWith(StringTable.Get(23235)) || folderPath.ToLower().EndsWith(StringTable.Get(28596)))
-                                folderInfo = Client.GetFolderInfo(mailboxInfo1.CalendarUri);
+                                folderInfo = Client.GetFolderInfo(mailboxInfo.CalendarUri);
                             else if (folderPath.ToLower().EndsWith(StringTable.Get(23218)) || folderPath.ToLower().EndsWith(StringTable.Get(28615)) || itemType == 6)
-                                folderInfo = Client.GetFolderInfo(mailboxInfo1.ContactsUri);
+                                folderInfo = Client.GetFolderInfo(mailboxInfo.ContactsUri);
                             else if (folderName.IndexOf(StringTable.Get(28640), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 folderName = folderName.Replace(StringTable.Get(28653), "");
                                 var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo1.NotesUri, questionMarkIndex, out folderInfo);
+                                var res = Client.FolderExists(mailboxInfo.NotesUri, questionMarkIndex, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo1.NotesUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.NotesUri, questionMarkIndex);
                             }
                             else if (folderName.IndexOf(StringTable.Get(28666), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 folderName = folderName.Replace(StringTable.Get(28679), "");
                                 var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo1.TasksUri, questionMarkIndex, out folderInfo);
+                                var res = Client.FolderExists(mailboxInfo.TasksUri, questionMarkIndex, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo1.TasksUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.TasksUri, questionMarkIndex);
                             }
                             else if (folderName.IndexOf(StringTable.Get(28692), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(inbox + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
                             {
@@ -275,9 +275,9 @@ namespace OLMConverterWizard
                                 }
 
                                 var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo1.InboxUri, questionMarkIndex, out folderInfo);
+                                var res = Client.FolderExists(mailboxInfo.InboxUri, questionMarkIndex, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo1.InboxUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.InboxUri, questionMarkIndex);
                             }
                             else if (folderName.IndexOf(StringTable.Get(28718), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(deletedItems + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
                             {
@@ -293,9 +293,9 @@ namespace OLMConverterWizard
                                     folderName = folderName.Remove(index1, 14);
                                 }
                                 var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo1.DeletedItemsUri, questionMarkIndex, out folderInfo);
+                                var res = Client.FolderExists(mailboxInfo.DeletedItemsUri, questionMarkIndex, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo1.DeletedItemsUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.DeletedItemsUri, questionMarkIndex);
 
                             }
                             else if (folderName.IndexOf(StringTable.Get(28776), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(drafts + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
@@ -314,9 +314,9 @@ namespace OLMConverterWizard
                                 }
 
                                 var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo1.DraftsUri, questionMarkIndex, out folderInfo);
+                                var res = Client.FolderExists(mailboxInfo.DraftsUri, questionMarkIndex, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo1.DraftsUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.DraftsUri, questionMarkIndex);
 
                             }
                             else if (folderName.IndexOf(StringTable.Get(28806), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(StringTable.Get(28829), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(sentItems + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
@@ -339,27 +339,27 @@ namespace OLMConverterWizard
                                 }
 
                                 var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo1.SentItemsUri, questionMarkIndex, out folderInfo);
+                                var res = Client.FolderExists(mailboxInfo.SentItemsUri, questionMarkIndex, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo1.SentItemsUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.SentItemsUri, questionMarkIndex);
                             }
                             else if (folderName.IndexOf(StringTable.Get(28874), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 folderName = folderName.Replace(StringTable.Get(28889), "");
                                 var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo1.OutboxUri, questionMarkIndex, out folderInfo);
+                                var res = Client.FolderExists(mailboxInfo.OutboxUri, questionMarkIndex, out folderInfo);
                                 if (folderInfo == null)
                                 {
-                                    folderInfo = Client.CreateFolder(mailboxInfo1.OutboxUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.OutboxUri, questionMarkIndex);
                                 }
                             }
                             else if (folderName.IndexOf(StringTable.Get(28904), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 folderName = folderName.Replace(StringTable.Get(28921), "");
                                 var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo1.JournalUri, questionMarkIndex, out folderInfo);
+                                var res = Client.FolderExists(mailboxInfo.JournalUri, questionMarkIndex, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo1.JournalUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.JournalUri, questionMarkIndex);
                             }
                             else if (folderName.IndexOf(StringTable.Get(28938), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(calendar + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
                             {
@@ -379,12 +379,12 @@ namespace OLMConverterWizard
 
                                 folderName = folderName.Replace(StringTable.Get(28957), "");
                                 var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo1.CalendarUri, questionMarkIndex, out folderInfo);
+                                var res = Client.FolderExists(mailboxInfo.CalendarUri, questionMarkIndex, out folderInfo);
                                 if (folderInfo == null)
                                 {
                                     Client.UseSlashAsFolderSeparator = false;
 
-                                    folderInfo = Client.CreateFolder(mailboxInfo1.CalendarUri, questionMarkIndex, ExchangeFolderType.Appointment);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.CalendarUri, questionMarkIndex, ExchangeFolderType.Appointment);
                                     Client.UseSlashAsFolderSeparator = true;
                                 }
 
@@ -405,12 +405,12 @@ namespace OLMConverterWizard
 
                                 folderName = folderName.Replace(StringTable.Get(28995), "");
                                 var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo1.ContactsUri, questionMarkIndex, out folderInfo);
+                                var res = Client.FolderExists(mailboxInfo.ContactsUri, questionMarkIndex, out folderInfo);
                                 if (folderInfo == null)
                                 {
                                     Client.UseSlashAsFolderSeparator = false;
 
-                                    folderInfo = Client.CreateFolder(mailboxInfo1.ContactsUri, questionMarkIndex, ExchangeFolderType.Contact);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.ContactsUri, questionMarkIndex, ExchangeFolderType.Contact);
                                     Client.UseSlashAsFolderSeparator = true;
                                 }
                             }
@@ -422,12 +422,12 @@ namespace OLMConverterWizard
                                     try
                                     {
                                         var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                        var res = Client.FolderExists(mailboxInfo1.RootUri, questionMarkIndex, out folderInfo);
+                                        var res = Client.FolderExists(mailboxInfo.RootUri, questionMarkIndex, out folderInfo);
                                         if (folderInfo == null)
                                         {
                                             Client.UseSlashAsFolderSeparator = false;
 
-                                            folderInfo = Client.CreateFolder(mailboxInfo1.RootUri, questionMarkIndex, ExchangeFolderType.Contact);
+                                            folderInfo = Client.CreateFolder(mailboxInfo.RootUri, questionMarkIndex, ExchangeFolderType.Contact);
                                             Client.UseSlashAsFolderSeparator = true;
                                         }
                                     }
@@ -442,12 +442,12 @@ namespace OLMConverterWizard
                                     try
                                     {
                                         var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                        var res = Client.FolderExists(mailboxInfo1.RootUri, questionMarkIndex, out folderInfo);
+                                        var res = Client.FolderExists(mailboxInfo.RootUri, questionMarkIndex, out folderInfo);
                                         if (folderInfo == null)
                                         {
                                             Client.UseSlashAsFolderSeparator = false;
 
-                                            folderInfo = Client.CreateFolder(mailboxInfo1.RootUri, questionMarkIndex, ExchangeFolderType.Appointment);
+                                            folderInfo = Client.CreateFolder(mailboxInfo.RootUri, questionMarkIndex, ExchangeFolderType.Appointment);
                                             Client.UseSlashAsFolderSeparator = true;
                                         }
                                     }
@@ -462,12 +462,12 @@ namespace OLMConverterWizard
                                     try
                                     {
                                         var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                        var res = Client.FolderExists(mailboxInfo1.RootUri, questionMarkIndex, out folderInfo);
+                                        var res = Client.FolderExists(mailboxInfo.RootUri, questionMarkIndex, out folderInfo);
                                         if (folderInfo == null)
                                         {
                                             Client.UseSlashAsFolderSeparator = false;
 
-                                            folderInfo = Client.CreateFolder(mailboxInfo1.RootUri, questionMarkIndex, ExchangeFolderType.Note);
+                                            folderInfo = Client.CreateFolder(mailboxInfo.RootUri, questionMarkIndex, ExchangeFolderType.Note);
                                             Client.UseSlashAsFolderSeparator = true;
                                         }
                                     }
@@ -481,15 +481,15 @@ namespace OLMConverterWizard
                                     var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
                                     try
                                     {
-                                        var res = Client.FolderExists(mailboxInfo1.RootUri, questionMarkIndex, out folderInfo);
+                                        var res = Client.FolderExists(mailboxInfo.RootUri, questionMarkIndex, out folderInfo);
                                         if (folderInfo == null)
-                                            folderInfo = Client.CreateFolder(mailboxInfo1.RootUri, questionMarkIndex);
+                                            folderInfo = Client.CreateFolder(mailboxInfo.RootUri, questionMarkIndex);
                                     }
                                     catch
                                     {
-                                        var res = Client.FolderExists(mailboxInfo1.RootUri, parentFolder, out folderInfo);
+                                        var res = Client.FolderExists(mailboxInfo.RootUri, parentFolder, out folderInfo);
                                         if (folderInfo == null)
-                                            folderInfo = Client.CreateFolder(mailboxInfo1.RootUri, parentFolder);
+                                            folderInfo = Client.CreateFolder(mailboxInfo.RootUri, parentFolder);
                                     }
                                 }
                             }
@@ -578,12 +578,12 @@ namespace OLMConverterWizard
                                 string questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
                                 string targetPath = rootFolderName + StringTable.Get(16631) + questionMarkIndex;
 
-                                var res = Client.FolderExists(mailboxInfo1.ContactsUri, targetPath, out folderInfo);
+                                var res = Client.FolderExists(mailboxInfo.ContactsUri, targetPath, out folderInfo);
                                 if (folderInfo == null)
                                 {
                                     Client.UseSlashAsFolderSeparator = false;
 
-                                    folderInfo = Client.CreateFolder(mailboxInfo1.ContactsUri, targetPath, ExchangeFolderType.Contact);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.ContactsUri, targetPath, ExchangeFolderType.Contact);
                                     Client.UseSlashAsFolderSeparator = true;
                                 }
                             }
@@ -598,11 +598,11 @@ namespace OLMConverterWizard
                             {
                                 string questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
                                 string targetPath = rootFolderName + StringTable.Get(16631) + questionMarkIndex;
-                                var res = Client.FolderExists(mailboxInfo1.CalendarUri, targetPath, out folderInfo);
+                                var res = Client.FolderExists(mailboxInfo.CalendarUri, targetPath, out folderInfo);
                                 if (folderInfo == null)
                                 {
                                     Client.UseSlashAsFolderSeparator = false;
-                                    folderInfo = Client.CreateFolder(mailboxInfo1.CalendarUri, targetPath, ExchangeFolderType.Appointment);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.CalendarUri, targetPath, ExchangeFolderType.Appointment);
                                     Client.UseSlashAsFolderSeparator = true;
                                 }
                             }
@@ -617,11 +617,11 @@ namespace OLMConverterWizard
                             {
                                 string questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
                                 string targetPath = rootFolderName + StringTable.Get(16631) + questionMarkIndex;
-                                var res = Client.FolderExists(mailboxInfo1.NotesUri, targetPath, out folderInfo);
+                                var res = Client.FolderExists(mailboxInfo.NotesUri, targetPath, out folderInfo);
                                 if (folderInfo == null)
                                 {
                                     Client.UseSlashAsFolderSeparator = false;
-                                    folderInfo = Client.CreateFolder(mailboxInfo1.NotesUri, targetPath, ExchangeFolderType.Note);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.NotesUri, targetPath, ExchangeFolderType.Note);
                                     Client.UseSlashAsFolderSeparator = true;
                                 }
                             }
@@ -634,10 +634,10 @@ namespace OLMConverterWizard
                         {
                             string questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
                             string targetPath = rootFolderName + StringTable.Get(16631) + questionMarkIndex;
-                            var res = Client.FolderExists(mailboxInfo1.RootUri, targetPath, out folderInfo);
+                            var res = Client.FolderExists(mailboxInfo.RootUri, targetPath, out folderInfo);
                             if (folderInfo == null)
                             {
-                                folderInfo = Client.CreateFolder(mailboxInfo1.RootUri, targetPath);
+                                folderInfo = Client.CreateFolder(mailboxInfo.RootUri, targetPath);
                             }
                         }
                     }

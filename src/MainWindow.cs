@@ -26,7 +26,7 @@ namespace OLMConverterWizard
         private IPublicClientApplication _msalApp;
         private OAuthNetworkCredential msalCreds;
         private string ewsUrl;
-        private ExchangeMailboxInfo mailboxInfo1;
+        private ExchangeMailboxInfo mailboxInfo;
         private string rootFolderName;
 
         public MainWindow()
@@ -101,13 +101,13 @@ namespace OLMConverterWizard
         /// </summary>
         private void LocalizeDefaultFolderNames(ref string deletedItems, ref string inbox, ref string outbox, ref string drafts, ref string sentItems, ref string calendar, ref string contacts)
         {
-            deletedItems = Client.GetFolderInfo(mailboxInfo1.DeletedItemsUri).DisplayName;
-            inbox = Client.GetFolderInfo(mailboxInfo1.InboxUri).DisplayName;
-            outbox = Client.GetFolderInfo(mailboxInfo1.OutboxUri).DisplayName;
-            drafts = Client.GetFolderInfo(mailboxInfo1.DraftsUri).DisplayName;
-            sentItems = Client.GetFolderInfo(mailboxInfo1.SentItemsUri).DisplayName;
-            calendar = Client.GetFolderInfo(mailboxInfo1.CalendarUri).DisplayName;
-            contacts = Client.GetFolderInfo(mailboxInfo1.ContactsUri).DisplayName;
+            deletedItems = Client.GetFolderInfo(mailboxInfo.DeletedItemsUri).DisplayName;
+            inbox = Client.GetFolderInfo(mailboxInfo.InboxUri).DisplayName;
+            outbox = Client.GetFolderInfo(mailboxInfo.OutboxUri).DisplayName;
+            drafts = Client.GetFolderInfo(mailboxInfo.DraftsUri).DisplayName;
+            sentItems = Client.GetFolderInfo(mailboxInfo.SentItemsUri).DisplayName;
+            calendar = Client.GetFolderInfo(mailboxInfo.CalendarUri).DisplayName;
+            contacts = Client.GetFolderInfo(mailboxInfo.ContactsUri).DisplayName;
         }
 
         /// <summary>
