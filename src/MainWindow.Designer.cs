@@ -214,14 +214,14 @@ namespace OLMConverterWizard
 
                         try
                         {
-                            string afterroot = string.Empty;
+                            string rewrittenParentFolder = string.Empty;
                             if (removefo.Checked)
                             {
-                                afterroot = removeFoldersafter701(ref parentFolder);
+                                rewrittenParentFolder = removeFoldersafter701(ref parentFolder);
                             }
                             string orgOrg2 = parentFolder;
-                            if (afterroot.Length > 0)
-                                parentFolder = afterroot;
+                            if (rewrittenParentFolder.Length > 0)
+                                parentFolder = rewrittenParentFolder;
 
                             if (orgOrg2.ToLower().EndsWith(StringTable.Get(23291)))
                                 folderInfo = Client.GetFolderInfo(mailboxInfo.NotesUri);
@@ -246,18 +246,18 @@ namespace OLMConverterWizard
                             else if (folderName.IndexOf(StringTable.Get(28640), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 folderName = folderName.Replace(StringTable.Get(28653), "");
-                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.NotesUri, questionMarkIndex, out folderInfo);
+                                var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo.NotesUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo.NotesUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.NotesUri, targetFolderName);
                             }
                             else if (folderName.IndexOf(StringTable.Get(28666), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 folderName = folderName.Replace(StringTable.Get(28679), "");
-                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.TasksUri, questionMarkIndex, out folderInfo);
+                                var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo.TasksUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo.TasksUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.TasksUri, targetFolderName);
                             }
                             else if (folderName.IndexOf(StringTable.Get(28692), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(inbox + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
                             {
@@ -274,10 +274,10 @@ namespace OLMConverterWizard
                                     folderName = folderName.Remove(index1, 6);
                                 }
 
-                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.InboxUri, questionMarkIndex, out folderInfo);
+                                var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo.InboxUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo.InboxUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.InboxUri, targetFolderName);
                             }
                             else if (folderName.IndexOf(StringTable.Get(28718), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(deletedItems + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
                             {
@@ -292,10 +292,10 @@ namespace OLMConverterWizard
                                 {
                                     folderName = folderName.Remove(index1, 14);
                                 }
-                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.DeletedItemsUri, questionMarkIndex, out folderInfo);
+                                var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo.DeletedItemsUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo.DeletedItemsUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.DeletedItemsUri, targetFolderName);
 
                             }
                             else if (folderName.IndexOf(StringTable.Get(28776), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(drafts + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
@@ -313,10 +313,10 @@ namespace OLMConverterWizard
                                     folderName = folderName.Remove(index1, 7);
                                 }
 
-                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.DraftsUri, questionMarkIndex, out folderInfo);
+                                var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo.DraftsUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo.DraftsUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.DraftsUri, targetFolderName);
 
                             }
                             else if (folderName.IndexOf(StringTable.Get(28806), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(StringTable.Get(28829), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(sentItems + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
@@ -338,28 +338,28 @@ namespace OLMConverterWizard
                                     folderName = folderName.Remove(index7, 5);
                                 }
 
-                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.SentItemsUri, questionMarkIndex, out folderInfo);
+                                var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo.SentItemsUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo.SentItemsUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.SentItemsUri, targetFolderName);
                             }
                             else if (folderName.IndexOf(StringTable.Get(28874), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 folderName = folderName.Replace(StringTable.Get(28889), "");
-                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.OutboxUri, questionMarkIndex, out folderInfo);
+                                var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo.OutboxUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
                                 {
-                                    folderInfo = Client.CreateFolder(mailboxInfo.OutboxUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.OutboxUri, targetFolderName);
                                 }
                             }
                             else if (folderName.IndexOf(StringTable.Get(28904), StringComparison.OrdinalIgnoreCase) != -1)
                             {
                                 folderName = folderName.Replace(StringTable.Get(28921), "");
-                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.JournalUri, questionMarkIndex, out folderInfo);
+                                var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo.JournalUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
-                                    folderInfo = Client.CreateFolder(mailboxInfo.JournalUri, questionMarkIndex);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.JournalUri, targetFolderName);
                             }
                             else if (folderName.IndexOf(StringTable.Get(28938), StringComparison.OrdinalIgnoreCase) != -1 || folderName.IndexOf(calendar + StringTable.Get(3025), StringComparison.OrdinalIgnoreCase) != -1)
                             {
@@ -378,13 +378,13 @@ namespace OLMConverterWizard
                                 }
 
                                 folderName = folderName.Replace(StringTable.Get(28957), "");
-                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.CalendarUri, questionMarkIndex, out folderInfo);
+                                var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo.CalendarUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
                                 {
                                     Client.UseSlashAsFolderSeparator = false;
 
-                                    folderInfo = Client.CreateFolder(mailboxInfo.CalendarUri, questionMarkIndex, ExchangeFolderType.Appointment);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.CalendarUri, targetFolderName, ExchangeFolderType.Appointment);
                                     Client.UseSlashAsFolderSeparator = true;
                                 }
 
@@ -404,13 +404,13 @@ namespace OLMConverterWizard
                                 }
 
                                 folderName = folderName.Replace(StringTable.Get(28995), "");
-                                var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.ContactsUri, questionMarkIndex, out folderInfo);
+                                var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                var res = Client.FolderExists(mailboxInfo.ContactsUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
                                 {
                                     Client.UseSlashAsFolderSeparator = false;
 
-                                    folderInfo = Client.CreateFolder(mailboxInfo.ContactsUri, questionMarkIndex, ExchangeFolderType.Contact);
+                                    folderInfo = Client.CreateFolder(mailboxInfo.ContactsUri, targetFolderName, ExchangeFolderType.Contact);
                                     Client.UseSlashAsFolderSeparator = true;
                                 }
                             }
@@ -421,13 +421,13 @@ namespace OLMConverterWizard
                                 {
                                     try
                                     {
-                                        var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                        var res = Client.FolderExists(mailboxInfo.RootUri, questionMarkIndex, out folderInfo);
+                                        var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                        var res = Client.FolderExists(mailboxInfo.RootUri, targetFolderName, out folderInfo);
                                         if (folderInfo == null)
                                         {
                                             Client.UseSlashAsFolderSeparator = false;
 
-                                            folderInfo = Client.CreateFolder(mailboxInfo.RootUri, questionMarkIndex, ExchangeFolderType.Contact);
+                                            folderInfo = Client.CreateFolder(mailboxInfo.RootUri, targetFolderName, ExchangeFolderType.Contact);
                                             Client.UseSlashAsFolderSeparator = true;
                                         }
                                     }
@@ -441,13 +441,13 @@ namespace OLMConverterWizard
                                 {
                                     try
                                     {
-                                        var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                        var res = Client.FolderExists(mailboxInfo.RootUri, questionMarkIndex, out folderInfo);
+                                        var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                        var res = Client.FolderExists(mailboxInfo.RootUri, targetFolderName, out folderInfo);
                                         if (folderInfo == null)
                                         {
                                             Client.UseSlashAsFolderSeparator = false;
 
-                                            folderInfo = Client.CreateFolder(mailboxInfo.RootUri, questionMarkIndex, ExchangeFolderType.Appointment);
+                                            folderInfo = Client.CreateFolder(mailboxInfo.RootUri, targetFolderName, ExchangeFolderType.Appointment);
                                             Client.UseSlashAsFolderSeparator = true;
                                         }
                                     }
@@ -461,13 +461,13 @@ namespace OLMConverterWizard
                                 {
                                     try
                                     {
-                                        var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                        var res = Client.FolderExists(mailboxInfo.RootUri, questionMarkIndex, out folderInfo);
+                                        var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                        var res = Client.FolderExists(mailboxInfo.RootUri, targetFolderName, out folderInfo);
                                         if (folderInfo == null)
                                         {
                                             Client.UseSlashAsFolderSeparator = false;
 
-                                            folderInfo = Client.CreateFolder(mailboxInfo.RootUri, questionMarkIndex, ExchangeFolderType.Note);
+                                            folderInfo = Client.CreateFolder(mailboxInfo.RootUri, targetFolderName, ExchangeFolderType.Note);
                                             Client.UseSlashAsFolderSeparator = true;
                                         }
                                     }
@@ -478,12 +478,12 @@ namespace OLMConverterWizard
                                 }
                                 else
                                 {
-                                    var questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                    var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
                                     try
                                     {
-                                        var res = Client.FolderExists(mailboxInfo.RootUri, questionMarkIndex, out folderInfo);
+                                        var res = Client.FolderExists(mailboxInfo.RootUri, targetFolderName, out folderInfo);
                                         if (folderInfo == null)
-                                            folderInfo = Client.CreateFolder(mailboxInfo.RootUri, questionMarkIndex);
+                                            folderInfo = Client.CreateFolder(mailboxInfo.RootUri, targetFolderName);
                                     }
                                     catch
                                     {
@@ -522,14 +522,14 @@ namespace OLMConverterWizard
                                             segment = segment.Replace(StringTable.Get(29014), "");
                                     }
 
-                                    string afterroot = string.Empty;
+                                    string rewrittenSegment = string.Empty;
                                     if (removefo.Checked)
                                     {
-                                        afterroot = removeFoldersafter701(ref segment);
+                                        rewrittenSegment = removeFoldersafter701(ref segment);
                                     }
 
-                                    if (afterroot.Length > 0)
-                                        segment = afterroot;
+                                    if (rewrittenSegment.Length > 0)
+                                        segment = rewrittenSegment;
 
                                     if (sub == 0 && migrateOneUsercheck.Checked)
                                     {
@@ -550,13 +550,13 @@ namespace OLMConverterWizard
                                 }
                                 else
                                 {
-                                    string afterroot2 = string.Empty;
+                                    string rewrittenFolderPath = string.Empty;
                                     if (removefo.Checked)
                                     {
-                                        afterroot2 = removeFoldersafter701(ref folderPath);
+                                        rewrittenFolderPath = removeFoldersafter701(ref folderPath);
                                     }
-                                    if (afterroot2.Length > 0)
-                                        folderPath = afterroot2;
+                                    if (rewrittenFolderPath.Length > 0)
+                                        folderPath = rewrittenFolderPath;
 
                                     if (newfolder.Length == 0)
                                     {
@@ -575,8 +575,8 @@ namespace OLMConverterWizard
                         {
                             try
                             {
-                                string questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                string targetPath = rootFolderName + StringTable.Get(16631) + questionMarkIndex;
+                                string targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                string targetPath = rootFolderName + StringTable.Get(16631) + targetFolderName;
 
                                 var res = Client.FolderExists(mailboxInfo.ContactsUri, targetPath, out folderInfo);
                                 if (folderInfo == null)
@@ -596,8 +596,8 @@ namespace OLMConverterWizard
                         {
                             try
                             {
-                                string questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                string targetPath = rootFolderName + StringTable.Get(16631) + questionMarkIndex;
+                                string targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                string targetPath = rootFolderName + StringTable.Get(16631) + targetFolderName;
                                 var res = Client.FolderExists(mailboxInfo.CalendarUri, targetPath, out folderInfo);
                                 if (folderInfo == null)
                                 {
@@ -615,8 +615,8 @@ namespace OLMConverterWizard
                         {
                             try
                             {
-                                string questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                string targetPath = rootFolderName + StringTable.Get(16631) + questionMarkIndex;
+                                string targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                                string targetPath = rootFolderName + StringTable.Get(16631) + targetFolderName;
                                 var res = Client.FolderExists(mailboxInfo.NotesUri, targetPath, out folderInfo);
                                 if (folderInfo == null)
                                 {
@@ -632,8 +632,8 @@ namespace OLMConverterWizard
                         }
                         else
                         {
-                            string questionMarkIndex = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                            string targetPath = rootFolderName + StringTable.Get(16631) + questionMarkIndex;
+                            string targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
+                            string targetPath = rootFolderName + StringTable.Get(16631) + targetFolderName;
                             var res = Client.FolderExists(mailboxInfo.RootUri, targetPath, out folderInfo);
                             if (folderInfo == null)
                             {
