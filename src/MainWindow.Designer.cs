@@ -219,25 +219,24 @@ namespace OLMConverterWizard
                             {
                                 rewrittenParentFolder = removeFoldersafter701(ref parentFolder);
                             }
-                            string orgOrg2 = parentFolder;
                             if (rewrittenParentFolder.Length > 0)
                                 parentFolder = rewrittenParentFolder;
 
-                            if (orgOrg2.ToLower().EndsWith(StringTable.Get(23291)))
+                            if (parentFolder.ToLower().EndsWith(StringTable.Get(23291)))
                                 folderInfo = Client.GetFolderInfo(mailboxInfo.NotesUri);
-                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23263)))
+                            else if (parentFolder.ToLower().EndsWith(StringTable.Get(23263)))
                                 folderInfo = Client.GetFolderInfo(mailboxInfo.TasksUri);
-                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(18178)))
+                            else if (parentFolder.ToLower().EndsWith(StringTable.Get(18178)))
                                 folderInfo = Client.GetFolderInfo(mailboxInfo.InboxUri);
-                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23144)))
+                            else if (parentFolder.ToLower().EndsWith(StringTable.Get(23144)))
                                 folderInfo = Client.GetFolderInfo(mailboxInfo.DeletedItemsUri);
-                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23184)))
+                            else if (parentFolder.ToLower().EndsWith(StringTable.Get(23184)))
                                 folderInfo = Client.GetFolderInfo(mailboxInfo.DraftsUri);
-                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23197)) || orgOrg2.ToLower().EndsWith(StringTable.Get(23302)))
+                            else if (parentFolder.ToLower().EndsWith(StringTable.Get(23197)) || parentFolder.ToLower().EndsWith(StringTable.Get(23302)))
                                 folderInfo = Client.GetFolderInfo(mailboxInfo.SentItemsUri);
-                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(23171)))
+                            else if (parentFolder.ToLower().EndsWith(StringTable.Get(23171)))
                                 folderInfo = Client.GetFolderInfo(mailboxInfo.OutboxUri);
-                            else if (orgOrg2.ToLower().EndsWith(StringTable.Get(28581)))
+                            else if (parentFolder.ToLower().EndsWith(StringTable.Get(28581)))
                                 folderInfo = Client.GetFolderInfo(mailboxInfo.JournalUri);
                             else if (folderPath.ToLower().EndsWith(StringTable.Get(23235)) || folderPath.ToLower().EndsWith(StringTable.Get(28596)))
                                 folderInfo = Client.GetFolderInfo(mailboxInfo.CalendarUri);
