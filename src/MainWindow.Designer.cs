@@ -142,8 +142,7 @@ namespace OLMConverterWizard
                 string[] appScopes = new string[] { StringTable.Get(28408) };
                 var accounts = _msalApp.GetAccountsAsync().Result;
                 var result = _msalApp.AcquireTokenSilent(appScopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result;
-                var accessToken = result.AccessToken;
-                msalCreds = new OAuthNetworkCredential(accessToken);
+                msalCreds = new OAuthNetworkCredential(result.AccessToken);
 
                 if (msalCreds != null)
                     Client = EWSClient.GetEWSClient(ewsUrl, msalCreds);
@@ -167,8 +166,7 @@ namespace OLMConverterWizard
                             {
                             }
 
-                            ExchangeMailboxInfo newInfo = Client.GetMailboxInfo(userEmail);
-                            mailboxInfo = newInfo;
+                            mailboxInfo = Client.GetMailboxInfo(userEmail);
                         }
                         catch
                         {
@@ -246,7 +244,7 @@ namespace OLMConverterWizard
                             {
                                 folderName = folderName.Replace(StringTable.Get(28653), "");
                                 var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.NotesUri, targetFolderName, out folderInfo);
+                                Client.FolderExists(mailboxInfo.NotesUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
                                     folderInfo = Client.CreateFolder(mailboxInfo.NotesUri, targetFolderName);
                             }
@@ -254,7 +252,7 @@ namespace OLMConverterWizard
                             {
                                 folderName = folderName.Replace(StringTable.Get(28679), "");
                                 var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.TasksUri, targetFolderName, out folderInfo);
+                                Client.FolderExists(mailboxInfo.TasksUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
                                     folderInfo = Client.CreateFolder(mailboxInfo.TasksUri, targetFolderName);
                             }
@@ -274,7 +272,7 @@ namespace OLMConverterWizard
                                 }
 
                                 var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.InboxUri, targetFolderName, out folderInfo);
+                                Client.FolderExists(mailboxInfo.InboxUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
                                     folderInfo = Client.CreateFolder(mailboxInfo.InboxUri, targetFolderName);
                             }
@@ -292,7 +290,7 @@ namespace OLMConverterWizard
                                     folderName = folderName.Remove(index1, 14);
                                 }
                                 var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.DeletedItemsUri, targetFolderName, out folderInfo);
+                                Client.FolderExists(mailboxInfo.DeletedItemsUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
                                     folderInfo = Client.CreateFolder(mailboxInfo.DeletedItemsUri, targetFolderName);
 
@@ -313,7 +311,7 @@ namespace OLMConverterWizard
                                 }
 
                                 var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.DraftsUri, targetFolderName, out folderInfo);
+                                Client.FolderExists(mailboxInfo.DraftsUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
                                     folderInfo = Client.CreateFolder(mailboxInfo.DraftsUri, targetFolderName);
 
@@ -338,7 +336,7 @@ namespace OLMConverterWizard
                                 }
 
                                 var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.SentItemsUri, targetFolderName, out folderInfo);
+                                Client.FolderExists(mailboxInfo.SentItemsUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
                                     folderInfo = Client.CreateFolder(mailboxInfo.SentItemsUri, targetFolderName);
                             }
@@ -346,7 +344,7 @@ namespace OLMConverterWizard
                             {
                                 folderName = folderName.Replace(StringTable.Get(28889), "");
                                 var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.OutboxUri, targetFolderName, out folderInfo);
+                                Client.FolderExists(mailboxInfo.OutboxUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
                                 {
                                     folderInfo = Client.CreateFolder(mailboxInfo.OutboxUri, targetFolderName);
@@ -356,7 +354,7 @@ namespace OLMConverterWizard
                             {
                                 folderName = folderName.Replace(StringTable.Get(28921), "");
                                 var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.JournalUri, targetFolderName, out folderInfo);
+                                Client.FolderExists(mailboxInfo.JournalUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
                                     folderInfo = Client.CreateFolder(mailboxInfo.JournalUri, targetFolderName);
                             }
@@ -378,7 +376,7 @@ namespace OLMConverterWizard
 
                                 folderName = folderName.Replace(StringTable.Get(28957), "");
                                 var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.CalendarUri, targetFolderName, out folderInfo);
+                                Client.FolderExists(mailboxInfo.CalendarUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
                                 {
                                     Client.UseSlashAsFolderSeparator = false;
@@ -404,7 +402,7 @@ namespace OLMConverterWizard
 
                                 folderName = folderName.Replace(StringTable.Get(28995), "");
                                 var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                var res = Client.FolderExists(mailboxInfo.ContactsUri, targetFolderName, out folderInfo);
+                                Client.FolderExists(mailboxInfo.ContactsUri, targetFolderName, out folderInfo);
                                 if (folderInfo == null)
                                 {
                                     Client.UseSlashAsFolderSeparator = false;
@@ -421,7 +419,7 @@ namespace OLMConverterWizard
                                     try
                                     {
                                         var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                        var res = Client.FolderExists(mailboxInfo.RootUri, targetFolderName, out folderInfo);
+                                        Client.FolderExists(mailboxInfo.RootUri, targetFolderName, out folderInfo);
                                         if (folderInfo == null)
                                         {
                                             Client.UseSlashAsFolderSeparator = false;
@@ -441,7 +439,7 @@ namespace OLMConverterWizard
                                     try
                                     {
                                         var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                        var res = Client.FolderExists(mailboxInfo.RootUri, targetFolderName, out folderInfo);
+                                        Client.FolderExists(mailboxInfo.RootUri, targetFolderName, out folderInfo);
                                         if (folderInfo == null)
                                         {
                                             Client.UseSlashAsFolderSeparator = false;
@@ -461,7 +459,7 @@ namespace OLMConverterWizard
                                     try
                                     {
                                         var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
-                                        var res = Client.FolderExists(mailboxInfo.RootUri, targetFolderName, out folderInfo);
+                                        Client.FolderExists(mailboxInfo.RootUri, targetFolderName, out folderInfo);
                                         if (folderInfo == null)
                                         {
                                             Client.UseSlashAsFolderSeparator = false;
@@ -480,13 +478,13 @@ namespace OLMConverterWizard
                                     var targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
                                     try
                                     {
-                                        var res = Client.FolderExists(mailboxInfo.RootUri, targetFolderName, out folderInfo);
+                                        Client.FolderExists(mailboxInfo.RootUri, targetFolderName, out folderInfo);
                                         if (folderInfo == null)
                                             folderInfo = Client.CreateFolder(mailboxInfo.RootUri, targetFolderName);
                                     }
                                     catch
                                     {
-                                        var res = Client.FolderExists(mailboxInfo.RootUri, parentFolder, out folderInfo);
+                                        Client.FolderExists(mailboxInfo.RootUri, parentFolder, out folderInfo);
                                         if (folderInfo == null)
                                             folderInfo = Client.CreateFolder(mailboxInfo.RootUri, parentFolder);
                                     }
@@ -577,7 +575,7 @@ namespace OLMConverterWizard
                                 string targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
                                 string targetPath = rootFolderName + StringTable.Get(16631) + targetFolderName;
 
-                                var res = Client.FolderExists(mailboxInfo.ContactsUri, targetPath, out folderInfo);
+                                Client.FolderExists(mailboxInfo.ContactsUri, targetPath, out folderInfo);
                                 if (folderInfo == null)
                                 {
                                     Client.UseSlashAsFolderSeparator = false;
@@ -597,7 +595,7 @@ namespace OLMConverterWizard
                             {
                                 string targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
                                 string targetPath = rootFolderName + StringTable.Get(16631) + targetFolderName;
-                                var res = Client.FolderExists(mailboxInfo.CalendarUri, targetPath, out folderInfo);
+                                Client.FolderExists(mailboxInfo.CalendarUri, targetPath, out folderInfo);
                                 if (folderInfo == null)
                                 {
                                     Client.UseSlashAsFolderSeparator = false;
@@ -616,7 +614,7 @@ namespace OLMConverterWizard
                             {
                                 string targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
                                 string targetPath = rootFolderName + StringTable.Get(16631) + targetFolderName;
-                                var res = Client.FolderExists(mailboxInfo.NotesUri, targetPath, out folderInfo);
+                                Client.FolderExists(mailboxInfo.NotesUri, targetPath, out folderInfo);
                                 if (folderInfo == null)
                                 {
                                     Client.UseSlashAsFolderSeparator = false;
@@ -633,7 +631,7 @@ namespace OLMConverterWizard
                         {
                             string targetFolderName = folderName.Replace(StringTable.Get(3025), StringTable.Get(16631));
                             string targetPath = rootFolderName + StringTable.Get(16631) + targetFolderName;
-                            var res = Client.FolderExists(mailboxInfo.RootUri, targetPath, out folderInfo);
+                            Client.FolderExists(mailboxInfo.RootUri, targetPath, out folderInfo);
                             if (folderInfo == null)
                             {
                                 folderInfo = Client.CreateFolder(mailboxInfo.RootUri, targetPath);
