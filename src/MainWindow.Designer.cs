@@ -215,7 +215,7 @@ namespace OLMConverterWizard
                             string rewrittenParentFolder = string.Empty;
                             if (removefo.Checked)
                             {
-                                rewrittenParentFolder = removeFoldersafter701(ref parentFolder);
+                                rewrittenParentFolder = RewriteFolderCodes(ref parentFolder);
                             }
                             if (rewrittenParentFolder.Length > 0)
                                 parentFolder = rewrittenParentFolder;
@@ -522,7 +522,7 @@ namespace OLMConverterWizard
                                     string rewrittenSegment = string.Empty;
                                     if (removefo.Checked)
                                     {
-                                        rewrittenSegment = removeFoldersafter701(ref segment);
+                                        rewrittenSegment = RewriteFolderCodes(ref segment);
                                     }
 
                                     if (rewrittenSegment.Length > 0)
@@ -550,7 +550,7 @@ namespace OLMConverterWizard
                                     string rewrittenFolderPath = string.Empty;
                                     if (removefo.Checked)
                                     {
-                                        rewrittenFolderPath = removeFoldersafter701(ref folderPath);
+                                        rewrittenFolderPath = RewriteFolderCodes(ref folderPath);
                                     }
                                     if (rewrittenFolderPath.Length > 0)
                                         folderPath = rewrittenFolderPath;

@@ -114,7 +114,7 @@ namespace OLMConverterWizard
         /// Rewrites the identifier codes in the folder path in place. Returns the rewritten path when
         /// that changed it, else an empty string.
         /// </summary>
-        internal string removeFoldersafter701(ref string folder)
+        internal string RewriteFolderCodes(ref string folder)
         {
             string original = folder;
             Delete_GroupFilesWindows(ref folder);

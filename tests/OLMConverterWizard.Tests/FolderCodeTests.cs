@@ -7,7 +7,7 @@ namespace OLMConverterWizard.Tests
         private static string Rewrite(ref string path)
         {
             using (MainWindow window = new MainWindow())
-                return window.removeFoldersafter701(ref path);
+                return window.RewriteFolderCodes(ref path);
         }
 
         [Fact]
