@@ -25,7 +25,7 @@ namespace OLMConverterWizard
             this.archivetxt = new System.Windows.Forms.TextBox();
             this.migrateOneUsercheck = new System.Windows.Forms.RadioButton();
             this.migrateAllUsercheck = new System.Windows.Forms.RadioButton();
-            this.removefo = new System.Windows.Forms.CheckBox();
+            this.rewriteFolderCodescheck = new System.Windows.Forms.CheckBox();
             this.migratebtn = new System.Windows.Forms.Button();
             this.resultlist = new System.Windows.Forms.ListBox();
             this.SuspendLayout();
@@ -77,11 +77,11 @@ namespace OLMConverterWizard
             this.migrateAllUsercheck.Size = new System.Drawing.Size(100, 20);
             this.migrateAllUsercheck.Text = "All users";
             //
-            // removefo
+            // rewriteFolderCodescheck
             //
-            this.removefo.Location = new System.Drawing.Point(108, 116);
-            this.removefo.Size = new System.Drawing.Size(300, 20);
-            this.removefo.Text = "Rewrite folder codes";
+            this.rewriteFolderCodescheck.Location = new System.Drawing.Point(108, 116);
+            this.rewriteFolderCodescheck.Size = new System.Drawing.Size(300, 20);
+            this.rewriteFolderCodescheck.Text = "Rewrite folder codes";
             //
             // migratebtn
             //
@@ -107,7 +107,7 @@ namespace OLMConverterWizard
             this.Controls.Add(this.archivetxt);
             this.Controls.Add(this.migrateOneUsercheck);
             this.Controls.Add(this.migrateAllUsercheck);
-            this.Controls.Add(this.removefo);
+            this.Controls.Add(this.rewriteFolderCodescheck);
             this.Controls.Add(this.migratebtn);
             this.Controls.Add(this.resultlist);
             this.Text = "OLMConverterWizard";
@@ -123,7 +123,7 @@ namespace OLMConverterWizard
         internal System.Windows.Forms.TextBox archivetxt;
         internal System.Windows.Forms.RadioButton migrateOneUsercheck;
         internal System.Windows.Forms.RadioButton migrateAllUsercheck;
-        internal System.Windows.Forms.CheckBox removefo;
+        internal System.Windows.Forms.CheckBox rewriteFolderCodescheck;
         internal System.Windows.Forms.Button migratebtn;
         internal System.Windows.Forms.ListBox resultlist;
 
@@ -205,7 +205,7 @@ namespace OLMConverterWizard
                         string calendar = StringTable.Get(23235);
                         string contacts = StringTable.Get(23218);
 
-                        if (removefo.Checked)
+                        if (rewriteFolderCodescheck.Checked)
                         {
                             LocalizeDefaultFolderNames(ref deletedItems, ref inbox, ref outbox, ref drafts, ref sentItems, ref calendar, ref contacts);
                         }
@@ -213,7 +213,7 @@ namespace OLMConverterWizard
                         try
                         {
                             string rewrittenParentFolder = string.Empty;
-                            if (removefo.Checked)
+                            if (rewriteFolderCodescheck.Checked)
                             {
                                 rewrittenParentFolder = RewriteFolderCodes(ref parentFolder);
                             }
@@ -499,7 +499,7 @@ namespace OLMConverterWizard
                     }
                     else
                     {
-                        if (removefo.Checked)
+                        if (rewriteFolderCodescheck.Checked)
                         {
                             int slash = 0;
                             int sub = 0;
@@ -520,7 +520,7 @@ namespace OLMConverterWizard
                                     }
 
                                     string rewrittenSegment = string.Empty;
-                                    if (removefo.Checked)
+                                    if (rewriteFolderCodescheck.Checked)
                                     {
                                         rewrittenSegment = RewriteFolderCodes(ref segment);
                                     }
@@ -548,7 +548,7 @@ namespace OLMConverterWizard
                                 else
                                 {
                                     string rewrittenFolderPath = string.Empty;
-                                    if (removefo.Checked)
+                                    if (rewriteFolderCodescheck.Checked)
                                     {
                                         rewrittenFolderPath = RewriteFolderCodes(ref folderPath);
                                     }

@@ -41,7 +41,7 @@ namespace OLMConverterWizard.Tests
             window.archivetxt.Text = archive;
             window.migrateAllUsercheck.Checked = allUsers;
             window.migrateOneUsercheck.Checked = !allUsers;
-            window.removefo.Checked = true;
+            window.rewriteFolderCodescheck.Checked = true;
             window.migratebtn.PerformClick();
             return window;
         }
